@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Item_Table_Sheet : ScriptableObject
+{
+}

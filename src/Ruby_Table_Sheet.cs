@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Ruby_Table_Sheet : ScriptableObject
+{
+}

@@ -1,0 +1,7 @@
+public class System_Job
+{
+    public enum JOBSTATE
+    {
+        STOP = 0
+    }
+}
