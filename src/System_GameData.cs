@@ -427,13 +427,13 @@ public class System_GameData
     // 슬롯을 삭제함
     public void System_ObjectData_Delete ( int slotNum )
     {
-        // Takes a 1-based slot number. It clears the flag in memory only; the stored keys remain,
-        // so System_SlotData_Load marks the slot used again.
+        // Takes a 1-based slot number. The cleared flag is stored; the outfit keys remain.
         for ( int i = 0 ; i < 8 ; i++ )
         {
             if ( slotNum == i + 1 )
             {
                 SlotData[ i ] = 0;
+                PlayerPrefs.SetInt ( "SlotData_" + ( i + 1 ).ToString ( "00" ) , SlotData[ i ] );
                 break;
             }
         }

@@ -20,7 +20,7 @@ public class System_Inventory
     public TN_Item Separat_Item ( int invenIndex , int mount )
     {
         TN_Item item = new TN_Item();
-        item = System_GameData.This ()._invenList[ invenIndex ];
+        item.Set_Item_Info ( System_GameData.This ()._invenList[ invenIndex ]._item_number );
         System_GameData.This ()._invenList[ invenIndex ]._item_mount -= mount;
         item._item_mount = mount;
         return item;

@@ -118,7 +118,7 @@ public class System_ItemStore : MonoBehaviour
 
     public void ITemViewSet()
     {
-        
+        Load_From_Data_Shop();
     }
 
     public void LoadItem()
@@ -381,6 +381,7 @@ public class System_ItemStore : MonoBehaviour
             System_Inventory.This().Add_Item(TempItem._item_number, 1);
             System_GameData.This().Inven_Data_Save();
         }
+        System_GameData.This().Ruby_Data_Save();
     }
 
     public void Buy_Ruby_Type1()

@@ -42,4 +42,10 @@ public class System_Main : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.runInBackground = true;
     }
+
+    void Start()
+    {
+        System_GameData.This().Inven_Data_Load();
+        System_GameData.This().Ruby_Data_Load();
+    }
 }

@@ -29,7 +29,7 @@ public class System_SaveMenu : MonoBehaviour {
 		LoadSlotDataType();
 
 		for(int i=0;i<8;i++) {
-			System_GameData.This().System_Data_Load(i);
+			System_GameData.This().System_Data_Load(i + 1);
 		}
 
 
@@ -58,7 +58,7 @@ public class System_SaveMenu : MonoBehaviour {
 			if(SaveMenu[j] != null) {
                 // Only slots flagged 1 reload their outfit data before the preview is redrawn.
                 if (System_GameData.This().SlotData[j] == 1) {
-					System_GameData.This().System_Data_Load(j);
+					System_GameData.This().System_Data_Load(j + 1);
 				}
 
 				SaveMenu[j].GetComponent<TN_CharacterObject>().LoadData();
@@ -91,7 +91,7 @@ public class System_SaveMenu : MonoBehaviour {
 
 			if(SaveMenu[j] != null) {
                 if (System_GameData.This().SlotData[j] == 1) {
-					System_GameData.This().System_Data_Load(j);
+					System_GameData.This().System_Data_Load(j + 1);
 				}
 
 				SaveMenu[j].GetComponent<TN_CharacterObject>().LoadData();

@@ -93,8 +93,7 @@ public class System_TitleFont : MonoBehaviour
         {
             _Title_RubyShop.SetActive(true);
 
-	        // The title is punched but not reactivated here, so after NONE it stays hidden while
-	        // only the subtitle reappears.
+            _Title.SetActive(true);
 	        iTween.PunchScale(_Title,new Vector3(1.0f,1.0f,1.0f),0.5f);
 
             _SubTitle.SetActive(true);
@@ -115,6 +114,7 @@ public class System_TitleFont : MonoBehaviour
         if (mCase == TITLESTATE.ITEMCHANGE)
         {
             _Title_Market.SetActive(true);
+            _Title.SetActive(true);
             iTween.PunchScale(_Title, new Vector3(1.0f, 1.0f, 1.0f), 0.5f);
 
             _SubTitle.SetActive(true);
@@ -133,6 +133,7 @@ public class System_TitleFont : MonoBehaviour
         if (mCase == TITLESTATE.JOB)
         {
             _Title_Jobs.SetActive(true);
+            _Title.SetActive(true);
             iTween.PunchScale(_Title, new Vector3(1.0f, 1.0f, 1.0f), 0.5f);
 
             _SubTitle.SetActive(true);
@@ -151,6 +152,7 @@ public class System_TitleFont : MonoBehaviour
         if (mCase == TITLESTATE.GALLERY)
         {
             _Title_Gallery.SetActive(true);
+            _Title.SetActive(true);
             iTween.PunchScale(_Title, new Vector3(1.0f, 1.0f, 1.0f), 0.5f);
 
             _SubTitle.SetActive(true);

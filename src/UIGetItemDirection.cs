@@ -83,8 +83,7 @@ public class UIGetItemDirection : MonoBehaviour
             StartCoroutine("GetItemDirction_Type_01");
             
 			GetRubyIcon.SetActive(true);
-			// Unlike the other pack types, this one does not reactivate the amount label, so it
-			// relies on it already being active.
+			Label_Ruby_Number.SetActive(true);
 			Label_Ruby_Number.GetComponent<UILabel>().text = "10000";
 
             
