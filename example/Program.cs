@@ -15,6 +15,10 @@ public static class Program
         }
         Scene.Build();
         string line;
-        while ((line = Console.ReadLine()) != null) Scene.Command(line);
+        while ((line = Console.ReadLine()) != null)
+        {
+            try { Scene.Command(line); }
+            catch (Exception e) { Console.WriteLine("Error: " + (e.InnerException ?? e).Message); }
+        }
     }
 }

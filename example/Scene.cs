@@ -212,6 +212,7 @@ public static class Scene
         else if (go == null) Console.WriteLine("No object named " + w[w[0] == "show" ? 1 : 0]);
         else if (w[0] == "show") Show(go, "");
         else if (w[1] == "SetActive") go.SetActive(bool.Parse(w[2]));
+        else if (w[1].StartsWith("Buy_Ruby_") && w[1].EndsWith("_Done")) Console.WriteLine(w[1] + " runs only on the store's paid answer");
         else go.SendMessage(w[1], w.Length > 2 ? Arg(w[2]) : null);
         PlayerLoop.Run(1.0f / Application.targetFrameRate);
     }
