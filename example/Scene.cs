@@ -200,16 +200,17 @@ public static class Scene
             PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
             return;
         }
-        GameObject go = Find(w[w[0] == "show" ? 1 : 0]);
-        Type single = typeof(System_GameData).Assembly.GetType(w[0]);
-        if (go == null && single != null && single.GetMethod("This") != null)
+        string name = w[w[0] == "show" ? 1 : 0];
+        GameObject go = Find(name);
+        MethodInfo This = typeof(System_GameData).Assembly.GetType(w[0])?.GetMethod("This");
+        if (go == null && This != null)
         {
-            MethodInfo m = single.GetMethods().First(x => x.Name == w[1] && x.GetParameters().Length == w.Length - 2);
+            MethodInfo m = This.DeclaringType.GetMethods().First(x => x.Name == w[1] && x.GetParameters().Length == w.Length - 2);
             object[] args = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, w[i + 2]) : Convert.ChangeType(w[i + 2], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-            object result = m.Invoke(single.GetMethod("This").Invoke(null, null), args);
+            object result = m.Invoke(This.Invoke(null, null), args);
             if (result != null && (result is string || result.GetType().IsValueType)) Console.WriteLine("=> " + result);
         }
-        else if (go == null) Console.WriteLine("No object named " + w[w[0] == "show" ? 1 : 0]);
+        else if (go == null) Console.WriteLine("No object named " + name);
         else if (w[0] == "show") Show(go, "");
         else if (w[1] == "SetActive") go.SetActive(bool.Parse(w[2]));
         else if (w[1].StartsWith("Buy_Ruby_") && w[1].EndsWith("_Done")) Console.WriteLine(w[1] + " runs only on the store's paid answer");

@@ -63,7 +63,7 @@ public class EventDelegate
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         this.target = target;
-        method = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        method = MonoBehaviour.Methods(target.GetType(), methodName)[0];
         parameters = new Parameter[method.GetParameters().Length];
     }
 

@@ -186,6 +186,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
+        /// <summary>The components of type T on every object active in the hierarchy.</summary>
+        internal static List<T> ActiveComponents<T>() { return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList(); }
+
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T { gameObject = this };
@@ -348,7 +351,7 @@ namespace UnityEngine
 
         static void Frame()
         {
-            var live = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var live = GameObject.ActiveComponents<MonoBehaviour>();
             foreach (MonoBehaviour b in live)
                 if (!b.started && Running(b)) { b.started = true; b.Call("Start"); }
             foreach (MonoBehaviour b in live)
@@ -436,7 +439,7 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
         public static Camera[] allCameras
         {
-            get { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToArray(); }
+            get { return GameObject.ActiveComponents<Camera>().Where(c => c.enabled).ToArray(); }
         }
     }
 
