@@ -47,5 +47,6 @@ public class System_Main : MonoBehaviour
     {
         System_GameData.This().Inven_Data_Load();
         System_GameData.This().Ruby_Data_Load();
+        System_GameData.This().System_SlotData_Load();
     }
 }

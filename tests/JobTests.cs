@@ -94,7 +94,12 @@ public class JobTests : GameTest
     [Fact]
     public void SavedOutfitsSaveShowDeleteAndLoad()
     {
-        for (int i = 0; i < 7; i++) Do("MainMenu Menu_Save");
+        System_Inventory.This().Add_Item(1, 1);
+        Do("MainMenu Menu_Cloth 1", "Menu_00001 OnClick", "MainMenu Menu_Save", "Bag DressOff");
+        for (int i = 0; i < 5; i++) Do("MainMenu Menu_Save");
+        // The save menu has not opened since the restart: the next free slot is 7, not 1.
+        Restart();
+        Do("MainMenu Menu_Save");
         System_Inventory.This().Add_Item(6, 1);
         Do("MainMenu Menu_Cloth 6", "Menu_00001 OnClick", "MainMenu Menu_Save", "Bag DressOff");
         Assert.Equal(Enumerable.Repeat(1, 8), Data.SlotData);
@@ -102,7 +107,7 @@ public class JobTests : GameTest
         Restart();
         Do("SaveMenu SetActive true", "SaveMenu ReadyUI");
         Assert.True(Enumerable.Range(1, 8).All(n => Active("SaveUI_0" + n)));
-        Assert.Equal(("empty", "top", "body"), (SlotLayer("SaveUI_07", 5), SlotLayer("SaveUI_08", 5), SlotLayer("SaveUI_08", 13)));
+        Assert.Equal(("hat", "empty", "top", "body"), (SlotLayer("SaveUI_01", 1), SlotLayer("SaveUI_07", 5), SlotLayer("SaveUI_08", 5), SlotLayer("SaveUI_08", 13)));
 
         Do("SaveMenu LoadSaveData SaveUI_08");
         Assert.True(Active("LoadingMessage"));
