@@ -22,8 +22,8 @@ public class FxEffect : MonoBehaviour
 
     public void whiteEffectStart()
     {
-        // Started by name so callers can stop it by name; a second start while one runs makes two
-        // fades fight over the same alpha.
+        // Started by name so a repeat call stops the running fade and starts it again.
+        StopCoroutine("whiteEffectFxCoroutine");
         StartCoroutine("whiteEffectFxCoroutine");
         
     }

@@ -33,6 +33,7 @@ public class System_Main : MonoBehaviour
         else if (_instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

@@ -19,7 +19,8 @@ public class UIEVENT_HANDLER : MonoBehaviour
 
     void Awake()
     {
-        // Every instance subscribes, including a duplicate that is then destroyed below.
+        // Every instance subscribes, including a duplicate that is then destroyed below; OnDestroy
+        // takes the handler off again.
         POPUP_HANDLER.OnClick += new POPUP_HANDLER.OnClickEvent ( OnClick );
 
         if ( _instance == null )
@@ -30,6 +31,11 @@ public class UIEVENT_HANDLER : MonoBehaviour
         {
             Destroy ( this.gameObject );
         }
+    }
+
+    void OnDestroy()
+    {
+        POPUP_HANDLER.OnClick -= new POPUP_HANDLER.OnClickEvent ( OnClick );
     }
 
     // OnClick event 관련하여 사용

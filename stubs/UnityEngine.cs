@@ -1,7 +1,7 @@
 // Stand-in for the UnityEngine engine API, which cannot be had here. It is not the engine: it holds
 // the members that the game's scripts call, a player loop that runs Awake, OnEnable, Start, Update,
-// Invoke and coroutines as the engine orders them, PlayerPrefs in a text file beside the program and
-// Resources read from the Resources/ folder beside the program.
+// OnDestroy, Invoke and coroutines as the engine orders them, PlayerPrefs in a text file beside the
+// program and Resources read from the Resources/ folder beside the program.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -159,7 +159,11 @@ namespace UnityEngine
         void Forget()
         {
             foreach (Transform c in transform.ToList()) c.gameObject.Forget();
-            foreach (Component c in components) c.destroyed = true;
+            foreach (Component c in components)
+            {
+                if (c is MonoBehaviour b && b.awoken) b.Call("OnDestroy");
+                c.destroyed = true;
+            }
             transform.SetParent(null);
             destroyed = true;
             all.Remove(this);

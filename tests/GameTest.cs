@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +31,6 @@ public abstract class GameTest : IDisposable
         System_Synthesis._singleton = new System_Synthesis();
         System_ExcelData._singleton = new System_ExcelData();
         UM_InAppPurchaseManager.Client = new UM_InAppPurchaseManager();
-        typeof(POPUP_HANDLER).GetField("OnClick", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Scene.Build();
     }
 

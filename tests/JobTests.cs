@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,11 @@ public class JobTests : GameTest
         Assert.Equal(264, System_ExcelData.This().data_Item_info.sheets[0].list.Count);
         Assert.Equal("Ruby Shop", Font(5));
         Assert.Contains("playing playlist MyMusic (loop)", log.ToString());
+        // A second copy, as when the scene loads again, is destroyed and reloads nothing.
+        Entity_Item_Info table = System_ExcelData.This().data_Item_info;
+        new GameObject("Main").AddComponent<System_Main>();
+        Assert.Same(table, System_ExcelData.This().data_Item_info);
+        Assert.Single(Regex.Matches(log.ToString(), "playing playlist"));
 
         System_Inventory.This().Add_Item(5, 2);
         Data._ruby = 300;
