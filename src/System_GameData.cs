@@ -19,7 +19,7 @@ public class System_GameData
     public TN_Item[] Equipped = new TN_Item[ 15 ];
     public List<TN_Item> _invenList = new List<TN_Item> ();
 
-    #region Slot Jod Data
+    #region Slot Job Data
     /// <summary>
     /// Four job slots, saved under keys suffixed 0 to 3.
     /// </summary>
@@ -425,7 +425,7 @@ public class System_GameData
     }
 
     // 슬롯을 삭제함
-    public void System_ObjectData_Delete ( int slotNum )
+    public void System_SlotData_Delete ( int slotNum )
     {
         // Takes a 1-based slot number. The cleared flag is stored; the outfit keys remain.
         for ( int i = 0 ; i < 8 ; i++ )

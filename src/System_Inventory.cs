@@ -17,7 +17,7 @@ public class System_Inventory
 
     // 인벤의 자원을 특정 수량을 분리
     // index 아이템의 index , mount 분리할 수량
-    public TN_Item Separat_Item ( int invenIndex , int mount )
+    public TN_Item Separate_Item ( int invenIndex , int mount )
     {
         TN_Item item = new TN_Item();
         item.Set_Item_Info ( System_GameData.This ()._invenList[ invenIndex ]._item_number );

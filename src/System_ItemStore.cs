@@ -160,13 +160,13 @@ public class System_ItemStore : MonoBehaviour
         }
         UI_Item_Icon_01.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[0]._item_icon_path);
         UI_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_name;
-        UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_vaule.ToString();
+        UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_value.ToString();
         UI_Item_Icon_02.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[1]._item_icon_path);
         UI_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_name;
-        UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_vaule.ToString();
+        UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_value.ToString();
         UI_Item_Icon_03.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[2]._item_icon_path);
         UI_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_name;
-        UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_vaule.ToString();
+        UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_value.ToString();
         ITemViewSet();
     }
 
@@ -180,13 +180,13 @@ public class System_ItemStore : MonoBehaviour
         }
         UI_Item_Icon_01.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[0]._item_icon_path);
         UI_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_name;
-        UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_vaule.ToString();
+        UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_value.ToString();
         UI_Item_Icon_02.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[1]._item_icon_path);
         UI_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_name;
-        UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_vaule.ToString();
+        UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_value.ToString();
         UI_Item_Icon_03.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[2]._item_icon_path);
         UI_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_name;
-        UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_vaule.ToString();
+        UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_value.ToString();
     }
 
 
@@ -226,13 +226,13 @@ public class System_ItemStore : MonoBehaviour
             }
             UI_Item_Icon_01.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[0]._item_icon_path);
             UI_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_name;
-            UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_vaule.ToString();
+            UI_Ruby_Label_01.GetComponent<UILabel>().text = ShopItem[0]._item_value.ToString();
             UI_Item_Icon_02.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[1]._item_icon_path);
             UI_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_name;
-            UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_vaule.ToString();
+            UI_Ruby_Label_02.GetComponent<UILabel>().text = ShopItem[1]._item_value.ToString();
             UI_Item_Icon_03.GetComponent<UITexture>().mainTexture = (Texture2D)Resources.Load(ShopItem[2]._item_icon_path);
             UI_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_name;
-            UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_vaule.ToString();
+            UI_Ruby_Label_03.GetComponent<UILabel>().text = ShopItem[2]._item_value.ToString();
 
             System_GameData.This()._ItemCurrent = 0;
             System_GameData.This()._ruby -= 100;
@@ -318,7 +318,7 @@ public class System_ItemStore : MonoBehaviour
 
     public void Buy_01()
     {
-        if (System_GameData.This()._ruby >= ShopItem[0]._item_vaule)
+        if (System_GameData.This()._ruby >= ShopItem[0]._item_value)
         {
             SoldOutStation = 1;
             System_PopUp.Instance.OpenPopup(System_PopUp.POPUPTYPE.BUY_ITEM_ASK, this.gameObject);
@@ -332,7 +332,7 @@ public class System_ItemStore : MonoBehaviour
     }
     public void Buy_02()
     {
-        if (System_GameData.This()._ruby >= ShopItem[1]._item_vaule)
+        if (System_GameData.This()._ruby >= ShopItem[1]._item_value)
         {
             SoldOutStation = 2;
             System_PopUp.Instance.OpenPopup(System_PopUp.POPUPTYPE.BUY_ITEM_ASK, this.gameObject);
@@ -346,7 +346,7 @@ public class System_ItemStore : MonoBehaviour
     }
     public void Buy_03()
     {
-        if (System_GameData.This()._ruby >= ShopItem[2]._item_vaule)
+        if (System_GameData.This()._ruby >= ShopItem[2]._item_value)
         {
             SoldOutStation = 3;
             System_PopUp.Instance.OpenPopup(System_PopUp.POPUPTYPE.BUY_ITEM_ASK, this.gameObject);
@@ -362,21 +362,21 @@ public class System_ItemStore : MonoBehaviour
     {
         if (SoldOutStation == 1)
         {
-            System_GameData.This()._ruby -= TempItem._item_vaule;
+            System_GameData.This()._ruby -= TempItem._item_value;
             UIGetItemDirection.Instance.GetItem(TempItem, 1);
             System_Inventory.This().Add_Item(TempItem._item_number, 1);
             System_GameData.This().Inven_Data_Save();
         } 
         if (SoldOutStation == 2)
         {
-            System_GameData.This()._ruby -= TempItem._item_vaule;
+            System_GameData.This()._ruby -= TempItem._item_value;
             UIGetItemDirection.Instance.GetItem(TempItem, 1);
             System_Inventory.This().Add_Item(TempItem._item_number, 1);
             System_GameData.This().Inven_Data_Save();
         } 
         if (SoldOutStation == 3)
         {
-            System_GameData.This()._ruby -= TempItem._item_vaule;
+            System_GameData.This()._ruby -= TempItem._item_value;
             UIGetItemDirection.Instance.GetItem(TempItem, 1);
             System_Inventory.This().Add_Item(TempItem._item_number, 1);
             System_GameData.This().Inven_Data_Save();

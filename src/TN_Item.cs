@@ -22,7 +22,7 @@ public class TN_Item {
     public int _layer_number;
 
     public int _item_mount;
-    public int _item_vaule;
+    public int _item_value;
 
 	public ITEM_TYPE _item_type;
 
@@ -42,7 +42,7 @@ public class TN_Item {
 			this._item_number = eip.id;
 			this._layer_number = eip.layer;
 			this._item_mount = 0;
-			this._item_vaule = eip.item_value;
+			this._item_value = eip.item_value;
 			this._item_type = (ITEM_TYPE)eip.item_type;
 			this._item_texture_path = eip.texture_path;
 			this._item_icon_path = eip.icon_path;

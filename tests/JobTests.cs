@@ -217,7 +217,7 @@ public class JobTests : GameTest
         Do("PopUp Button_Accept");
         TN_Item bought = System_ItemStore.Instance.ShopItem[0];
         Assert.Equal(bought._item_number, Assert.Single(Data._invenList)._item_number);
-        Assert.Equal(1000 - bought._item_vaule, PlayerPrefs.GetInt("_ruby"));
+        Assert.Equal(1000 - bought._item_value, PlayerPrefs.GetInt("_ruby"));
 
         Data._ruby = 0;
         Do("Shop Buy_02");

@@ -15,7 +15,7 @@ public class RuleTests : GameTest
         bag.Add_Item(14, 1);
         Assert.Equal(new[] { 3, 1 }, Data._invenList.Select(i => i._item_mount));
 
-        TN_Item part = bag.Separat_Item(0, 1);
+        TN_Item part = bag.Separate_Item(0, 1);
         Assert.Equal((3, 1, 2), (part._item_number, part._item_mount, Data._invenList[0]._item_mount));
         Assert.NotSame(part, Data._invenList[0]);
 
@@ -43,7 +43,7 @@ public class RuleTests : GameTest
         Data.ShopItem[2] = 9;
         Data.System_ItemDateTime_Save();
         Data.System_Data_Save(2);
-        Data.System_ObjectData_Delete(3);
+        Data.System_SlotData_Delete(3);
 
         System_GameData._singleton = new System_GameData();
         Data.System_Job_Load();
