@@ -83,18 +83,15 @@ public class System_GameData
     /// </summary>
     public void Inven_Data_Load ()
     {
-        int quid = 0;
-        quid = PlayerPrefs.GetInt ( "_Inven_Count" );
+        int inven_count = PlayerPrefs.GetInt ( "_Inven_Count" );
 
-        // quid is read once, so the saves that Add_Item makes on each pass do not change the loop
-        // bound.
-        for ( int i = 0 ; i < quid ; i++ )
+        // inven_count is read once, so the saves that Add_Item makes on each pass do not change the
+        // loop bound.
+        for ( int i = 0 ; i < inven_count ; i++ )
         {
-            int item_item_number = 0;
-            int item_item_mount = 0;
-            item_item_number = PlayerPrefs.GetInt ( "_Inven_Num_" + i.ToString ( "000" ) );
-            item_item_mount = PlayerPrefs.GetInt ( "_Inven_Mount_" + i.ToString ( "000" ) );
-            System_Inventory.This ().Add_Item ( item_item_number , item_item_mount );
+            int item_number = PlayerPrefs.GetInt ( "_Inven_Num_" + i.ToString ( "000" ) );
+            int item_mount = PlayerPrefs.GetInt ( "_Inven_Mount_" + i.ToString ( "000" ) );
+            System_Inventory.This ().Add_Item ( item_number , item_mount );
         }
     }
 

@@ -31,7 +31,7 @@ public class System_Inventory
     /// </summary>
     public TN_Item Add_Item(int itemIndex, int mount)
     {
-        bool _nullCheck = false;
+        bool _merged = false;
         TN_Item item = new TN_Item();
         item.Set_Item_Info(itemIndex);
         item.Set_Item_mount(mount);
@@ -40,13 +40,13 @@ public class System_Inventory
             if (System_GameData.This()._invenList[i]._item_number == itemIndex)
             {
                 System_GameData.This()._invenList[i]._item_mount += mount;
-                _nullCheck = true;
+                _merged = true;
                 break;
             }
         }
         try
         {
-            if (!_nullCheck)
+            if (!_merged)
             {
                 System_GameData.This()._invenList.Add(item);
             }

@@ -62,7 +62,7 @@ public class System_InventoryGrid : MonoBehaviour {
 	/// Shows the owned items of one type, with the currently equipped item first and marked
 	/// selected.
 	/// </summary>
-	public void Set_Menu_Type( TN_Item.ITEM_TYPE temp) {
+	public void Set_Menu_Type( TN_Item.ITEM_TYPE type) {
 		
 		bagUIBack.SetActive(true);
 		bagUIClothOff.SetActive(true);
@@ -78,8 +78,8 @@ public class System_InventoryGrid : MonoBehaviour {
 		_ListSelectInventoryItems.Clear();
 		_ListInventoryItems.Clear();
 		
-		List<TN_Item> ItemTemp = System_Inventory.This().Get_Item_Type(temp);
-		TN_Item EquippedTemp = System_GameData.This().Equipped[(int)temp];
+		List<TN_Item> ItemTemp = System_Inventory.This().Get_Item_Type(type);
+		TN_Item EquippedTemp = System_GameData.This().Equipped[(int)type];
 
 		// Item number 0 counts as nothing equipped, so no equipped button is made.
 		if(EquippedTemp != null && EquippedTemp._item_number != 0) {
@@ -236,10 +236,10 @@ public class System_InventoryGrid : MonoBehaviour {
 				_ListInventoryItems[i].GetComponent<TN_Bag>().SelectedOff();
 			}
 			
-			TN_Item test = obj.GetComponent<TN_Bag>()._Item;
+			TN_Item item = obj.GetComponent<TN_Bag>()._Item;
 			obj.GetComponent<TN_Bag>().SelectedOn();
 			
-			Lc.LayerEquipCloth(test);
+			Lc.LayerEquipCloth(item);
 			// Deactivating first makes SetActive(true) fire again even when the effect is already
 			// showing.
 			EffectSystem.SetActive(false);

@@ -67,15 +67,15 @@ public class System_SaveMenu : MonoBehaviour {
 		
 	}
 	
-    private IEnumerator coroutineA() {
+    private IEnumerator ReloadSlotsCoroutine() {
 		System_GameData.This().System_SlotData_Load();
 		
-       	yield return StartCoroutine(coroutineB());
+       	yield return StartCoroutine(DrawSlotsCoroutine());
 		
 		myGrid.enabled = true;
 	}
 	
-	 private IEnumerator coroutineB()
+	 private IEnumerator DrawSlotsCoroutine()
     {
 
 		for(int j=0;j<8;j++) {

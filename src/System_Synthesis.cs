@@ -66,14 +66,14 @@ public class System_Synthesis {
 	/// are emptied; otherwise null.
 	/// </summary>
 	public TN_Item Do_SynthesisItem() {
-		int okay = 0;
+		int filled_count = 0;
 		for(int i=0;i<3;i++) {
 			if(Synthesis_material[i] != null) {
-				okay++;
+				filled_count++;
 			}
 		}
 
-		if(okay == 3) {
+		if(filled_count == 3) {
 			for(int i=0;i<3;i++) {
 				System_Inventory.This().Delete_Item(Synthesis_material[i]._item_number,1);
 			}
