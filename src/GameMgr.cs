@@ -39,8 +39,8 @@ public class GameMgr : MonoBehaviour {
     {
         Camera [] tCams = Camera.allCameras;
 
-        float ratioW = (float)Screen.width / 480.0f;
-        float ratioH = (float)Screen.height / 800.0f;
+        float ratioW = Screen.width / 480.0f;
+        float ratioH = Screen.height / 800.0f;
 
         if ( ratioW > ratioH )
         {
@@ -54,7 +54,7 @@ public class GameMgr : MonoBehaviour {
                 // Each camera's existing rect is squeezed into the central band, keeping its
                 // relative x and width.
                 i_cam.rect = new Rect (
-                    ( (float)Screen.width * padding ) / (float)Screen.width + i_cam.rect.x * ( 1 - 2 * padding ),
+                    ( Screen.width * padding ) / Screen.width + i_cam.rect.x * ( 1 - 2 * padding ),
                     i_cam.rect.y,
                     i_cam.rect.width * ( 1 - 2 * padding ),
                     i_cam.rect.height
@@ -62,9 +62,9 @@ public class GameMgr : MonoBehaviour {
             }
             // m_objBackScissor must carry a Camera, which is used to draw the two side bars.
             GameObject tObj = Instantiate ( m_objBackScissor );
-            tObj.GetComponent<Camera> ().rect = new Rect ( 0, 0, ( (float)Screen.width * padding ) / (float)Screen.width, 1 );
+            tObj.GetComponent<Camera> ().rect = new Rect ( 0, 0, ( Screen.width * padding ) / Screen.width, 1 );
             GameObject tObj2 = Instantiate ( m_objBackScissor );
-            tObj2.GetComponent<Camera> ().rect = new Rect ( ( (float)Screen.width - (float)Screen.width * padding ) / (float)Screen.width, 0, ( (float)Screen.width * padding ) / (float)Screen.width, 1 );
+            tObj2.GetComponent<Camera> ().rect = new Rect ( ( Screen.width - Screen.width * padding ) / Screen.width, 0, ( Screen.width * padding ) / Screen.width, 1 );
         }
         else if ( ratioW < ratioH )
         {
@@ -75,16 +75,16 @@ public class GameMgr : MonoBehaviour {
             {
                 i_cam.rect = new Rect (
                     i_cam.rect.x,
-                    ( (float)Screen.height * padding ) / (float)Screen.height + i_cam.rect.y * ( 1 - 2 * padding ),
+                    ( Screen.height * padding ) / Screen.height + i_cam.rect.y * ( 1 - 2 * padding ),
                     i_cam.rect.width,
                     i_cam.rect.height * ( 1 - 2 * padding )
                     );
             }
             // These two copies cover the bottom and top bars.
             GameObject tObj = Instantiate ( m_objBackScissor );
-            tObj.GetComponent<Camera> ().rect = new Rect ( 0, 0, 1, ( (float)Screen.height * padding ) / (float)Screen.height );
+            tObj.GetComponent<Camera> ().rect = new Rect ( 0, 0, 1, ( Screen.height * padding ) / Screen.height );
             GameObject tObj2 = Instantiate ( m_objBackScissor );
-            tObj2.GetComponent<Camera> ().rect = new Rect ( 0, ( (float)Screen.height - (float)Screen.height * padding ) / (float)Screen.height, 1, ( (float)Screen.height * padding ) / (float)Screen.height );
+            tObj2.GetComponent<Camera> ().rect = new Rect ( 0, ( Screen.height - Screen.height * padding ) / Screen.height, 1, ( Screen.height * padding ) / Screen.height );
         }
         else
         {

@@ -83,7 +83,7 @@ public class System_InventoryGrid : MonoBehaviour {
 
 		// Item number 0 counts as nothing equipped, so no equipped button is made.
 		if(EquippedTemp != null && EquippedTemp._item_number != 0) {
-			GameObject temp_1 = Instantiate(UIInvenPrefab,Grid) as GameObject;
+			GameObject temp_1 = Instantiate(UIInvenPrefab,Grid);
             // The equipped button is named index 0; CheckItemButton reads the five digits after
             // "Menu_" back from the name.
             temp_1.name = "Menu_" + 0.ToString("00000");
@@ -109,7 +109,7 @@ public class System_InventoryGrid : MonoBehaviour {
 			if(EquippedTemp != null) {
 				// Skips the equipped item so it is not listed twice.
 				if(EquippedTemp._item_number != ItemTemp[i]._item_number) {
-					GameObject temp_2 = Instantiate(UIInvenPrefab,Grid) as GameObject;
+					GameObject temp_2 = Instantiate(UIInvenPrefab,Grid);
 					temp_2.name = "Menu_" + (i + 1).ToString("00000");
 					temp_2.transform.parent = Grid;
 					temp_2.transform.localScale = new Vector3(1, 1, 1);
@@ -125,7 +125,7 @@ public class System_InventoryGrid : MonoBehaviour {
 				}
 			}
 			else {
-				GameObject temp_2 = Instantiate(UIInvenPrefab,Grid) as GameObject;
+				GameObject temp_2 = Instantiate(UIInvenPrefab,Grid);
 				temp_2.name = "Menu_" + (i + 1).ToString("00000");
 				temp_2.transform.parent = Grid;
 				temp_2.transform.localScale = new Vector3(1, 1, 1);
@@ -188,7 +188,7 @@ public class System_InventoryGrid : MonoBehaviour {
 		List<TN_Item> ItemTemp = System_Inventory.This().Get_Item_All();
 
 		for(int i=0;i<ItemTemp.Count;i++) {
-			GameObject temp = Instantiate(UIInvenPrefab,Grid) as GameObject;
+			GameObject temp = Instantiate(UIInvenPrefab,Grid);
 			// Here names start at 0 and match the inventory index, which the synthesis path passes
 			// to Add_SynthesisItem.
 			temp.name = "Menu_" + i.ToString("00000");
@@ -230,8 +230,6 @@ public class System_InventoryGrid : MonoBehaviour {
 		}
 		else if(_gridState >= INVENTORYSTATE.EQUIPCLOTH ) {
 
-			int num = int.Parse(obj.name.Substring(5,5));
-			
 			for(int i=0;i<_ListInventoryItems.Count;i++) {
 				_ListInventoryItems[i].GetComponent<TN_Bag>().SelectedOff();
 			}

@@ -14,13 +14,10 @@ public class System_ItemCore {
 	/// inventory.
 	/// </summary>
 	public TN_Item ItemDrawing() {
-		TN_Item temp = new TN_Item();
-		int itemId;
-
         // Random.Range with ints excludes the upper bound, so the + 1 makes itemMaxNumber itself
         // possible.
-        itemId = UnityEngine.Random.Range(1,System_Main.Instance.itemMaxNumber + 1);
-        temp = System_Inventory.This().Add_Item(itemId, 1);
+        int itemId = UnityEngine.Random.Range(1,System_Main.Instance.itemMaxNumber + 1);
+        TN_Item temp = System_Inventory.This().Add_Item(itemId, 1);
 
 		UIGetItemDirection.Instance.GetItem(temp,1);
 

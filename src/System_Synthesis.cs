@@ -78,11 +78,8 @@ public class System_Synthesis {
 				System_Inventory.This().Delete_Item(Synthesis_material[i]._item_number,1);
 			}
 
-			TN_Item temp = new TN_Item();
-			int itemId;
-			
-            itemId = UnityEngine.Random.Range(1,System_Main.Instance.itemMaxNumber + 1);
-			temp = System_Inventory.This().Add_Item(itemId, 1);
+            int itemId = UnityEngine.Random.Range(1,System_Main.Instance.itemMaxNumber + 1);
+			TN_Item temp = System_Inventory.This().Add_Item(itemId, 1);
 
 			for(int i=0;i<3;i++) {
 				Synthesis_material[i]= null;

@@ -101,10 +101,8 @@ public class System_TitleFont : MonoBehaviour
 
             iTween.PunchScale(_SubTitle, new Vector3(1.0f, 1.0f, 1.0f), 0.7f);
 
-            var Temp_A = System_ExcelData.This().data_Font_Data.sheets[0].list[5];
-            var Temp_B = System_ExcelData.This().data_Font_Data.sheets[0].list[6];
-            _title_text = Temp_A.text;
-            _subtitle_text = Temp_B.text;
+            _title_text = System_ExcelData.This().data_Font_Data.sheets[0].list[5].text;
+            _subtitle_text = System_ExcelData.This().data_Font_Data.sheets[0].list[6].text;
             _Title.GetComponent<UILabel>().text = _title_text;
             _SubTitle.GetComponent<UILabel>().text = _subtitle_text;
 
@@ -122,10 +120,8 @@ public class System_TitleFont : MonoBehaviour
 
             iTween.PunchScale(_SubTitle, new Vector3(1.0f, 1.0f, 1.0f), 0.7f);
 
-            var Temp_A = System_ExcelData.This().data_Font_Data.sheets[0].list[22];
-            var Temp_B = System_ExcelData.This().data_Font_Data.sheets[0].list[23];
-            _title_text = Temp_A.text;
-            _subtitle_text = Temp_B.text;
+            _title_text = System_ExcelData.This().data_Font_Data.sheets[0].list[22].text;
+            _subtitle_text = System_ExcelData.This().data_Font_Data.sheets[0].list[23].text;
             _Title.GetComponent<UILabel>().text = _title_text;
             _SubTitle.GetComponent<UILabel>().text = _subtitle_text;
 
@@ -141,10 +137,8 @@ public class System_TitleFont : MonoBehaviour
 
             iTween.PunchScale(_SubTitle, new Vector3(1.0f, 1.0f, 1.0f), 0.7f);
 
-            var Temp_A = System_ExcelData.This().data_Font_Data.sheets[0].list[20];
-            var Temp_B = System_ExcelData.This().data_Font_Data.sheets[0].list[21];
-            _title_text = Temp_A.text;
-            _subtitle_text = Temp_B.text;
+            _title_text = System_ExcelData.This().data_Font_Data.sheets[0].list[20].text;
+            _subtitle_text = System_ExcelData.This().data_Font_Data.sheets[0].list[21].text;
             _Title.GetComponent<UILabel>().text = _title_text;
             _SubTitle.GetComponent<UILabel>().text = _subtitle_text;
 
@@ -160,10 +154,8 @@ public class System_TitleFont : MonoBehaviour
 
             iTween.PunchScale(_SubTitle, new Vector3(1.0f, 1.0f, 1.0f), 0.7f);
 
-            var Temp_A = System_ExcelData.This().data_Font_Data.sheets[0].list[24];
-            var Temp_B = System_ExcelData.This().data_Font_Data.sheets[0].list[25];
-            _title_text = Temp_A.text;
-            _subtitle_text = Temp_B.text;
+            _title_text = System_ExcelData.This().data_Font_Data.sheets[0].list[24].text;
+            _subtitle_text = System_ExcelData.This().data_Font_Data.sheets[0].list[25].text;
             _Title.GetComponent<UILabel>().text = _title_text;
             _SubTitle.GetComponent<UILabel>().text = _subtitle_text;
             

@@ -10,9 +10,7 @@ public class System_UIFont : MonoBehaviour {
 
         // Font_id counts from 1, so id 1 reads row 0; an id of 0 or one past the sheet's length
         // throws out of range.
-        var Temp_A = System_ExcelData.This().data_Font_Data.sheets[0].list[Font_id - 1];
-
-        myText = Temp_A.text;
+        myText = System_ExcelData.This().data_Font_Data.sheets[0].list[Font_id - 1].text;
         this.gameObject.GetComponent<UILabel>().text = myText;
 	
 	}
