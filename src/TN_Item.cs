@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class TN_Item {
 
-	[SerializeField]
 	public enum ITEM_TYPE {
 		NONE = 0,
 		HAT,            // 모자 1

@@ -16,9 +16,6 @@ namespace UnityEngine.UI { }
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.All)]
-    public class SerializeField : Attribute { }
-
     public class Object
     {
         internal bool destroyed;
