@@ -29,15 +29,15 @@ public class System_Inventory
     /// Merges into the first entry with the same number, otherwise appends. The returned object
     /// holds only the added amount and is not the merged entry.
     /// </summary>
-    public TN_Item Add_Item(int itemIndex, int mount)
+    public TN_Item Add_Item(int itemNumber, int mount)
     {
         bool _merged = false;
         TN_Item item = new TN_Item();
-        item.Set_Item_Info(itemIndex);
+        item.Set_Item_Info(itemNumber);
         item.Set_Item_mount(mount);
         for (int i = 0; i < System_GameData.This()._invenList.Count; i++)
         {
-            if (System_GameData.This()._invenList[i]._item_number == itemIndex)
+            if (System_GameData.This()._invenList[i]._item_number == itemNumber)
             {
                 System_GameData.This()._invenList[i]._item_mount += mount;
                 _merged = true;
@@ -53,7 +53,7 @@ public class System_Inventory
         }
         catch
         {
-            Debug.Log("itemIndex " + itemIndex.ToString());
+            Debug.Log("itemNumber " + itemNumber.ToString());
         }
         System_GameData.This().Inven_Data_Save();
         return item;
@@ -63,11 +63,11 @@ public class System_Inventory
     /// Scans from the end and subtracts from each matching entry. The first one to drop to 0 or
     /// below is removed and stops the scan.
     /// </summary>
-    public void Delete_Item(int itemIndex, int mount)
+    public void Delete_Item(int itemNumber, int mount)
     {
         for (int i = System_GameData.This()._invenList.Count - 1; i >= 0; i--)
         {
-            if (System_GameData.This()._invenList[i]._item_number == itemIndex)
+            if (System_GameData.This()._invenList[i]._item_number == itemNumber)
             {
                 System_GameData.This()._invenList[i]._item_mount -= mount;
                 if (System_GameData.This()._invenList[i]._item_mount <= 0)
@@ -81,12 +81,12 @@ public class System_Inventory
     }
 
     // 아이템이 있는지?
-    public TN_Item Check_Item(int itemIndex)
+    public TN_Item Check_Item(int itemNumber)
     {
         TN_Item item = new TN_Item();
         for (int i = 0; i < System_GameData.This()._invenList.Count; i++)
         {
-            if (System_GameData.This()._invenList[i]._item_number == itemIndex)
+            if (System_GameData.This()._invenList[i]._item_number == itemNumber)
             {
                 item = System_GameData.This()._invenList[i];
                 break;

@@ -262,8 +262,8 @@ public class System_ItemStore : MonoBehaviour
         if (presscheck == true)
         {
             _loginTime = DateTime.Now;
-            TimeSpan _dateTime = _loginTime - System_GameData.This()._ItemDateTime;
-            System_GameData.This()._ItemCurrent += (int)_dateTime.TotalSeconds;
+            TimeSpan _elapsedTime = _loginTime - System_GameData.This()._ItemDateTime;
+            System_GameData.This()._ItemCurrent += (int)_elapsedTime.TotalSeconds;
 
             if (System_GameData.This()._ItemCurrent < 0)
             {
